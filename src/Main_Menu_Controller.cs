@@ -100,7 +100,10 @@ public class Main_Menu_Controller : MonoBehaviour {
 		Panels [2].SetActive (true);
 		Models.SetActive (true);
 		// Browsing starts from the saved character, not from the last index browsed.
+		Selectable[i].SetActive(false);
 		i = PlayerPrefs.GetInt("Player" , 0 );
+		Selectable[i].SetActive(true);
+		Player_Name_Text.text = Player_Name[i];
 		Show_Player_Price ();
 		A_Bar.fillAmount = A_V [i];
 		ACC_Bar.fillAmount = AC_V [i];
@@ -252,7 +255,7 @@ public class Main_Menu_Controller : MonoBehaviour {
 		else
 		{
 			// The quit ad shows only when leaving the primary panel.
-			if(v == 1 && PlayerPrefs.GetInt("Removeads") == 0 )
+			if(v == 1 && PlayerPrefs.GetInt("Removeads") == 0 && AdsManager.Instance != null)
 			{
 				AdsManager.Instance.ShowLevelPauseCompleteQuitAds(AdsTypeAndDefaultSetting.Quit);
 			}
@@ -261,8 +264,12 @@ public class Main_Menu_Controller : MonoBehaviour {
 		
 		if(Exit_Count==3)
 		{
-			// Browsing may have moved i, so restore the saved character's bars.
+			// Browsing may have moved i, so restore the saved character's model, name, price and bars.
+			Selectable[i].SetActive(false);
 			i =PlayerPrefs.GetInt ("Player", 0);
+			Selectable[i].SetActive(true);
+			Player_Name_Text.text = Player_Name[i];
+			Show_Player_Price ();
 			A_Bar.fillAmount = A_V [i];
 			ACC_Bar.fillAmount = AC_V [i];
 			S_Bar.fillAmount = S_V [i];

@@ -55,6 +55,10 @@ public class Menu_Tests
 		Assert.Equal("SARAH_THE_FEMALE_LAWYER", menu.Player_Name_Text.text);
 		Assert.False(menu.Select.interactable);
 		Assert.True(menu.Purchase_Btn.interactable);
+		// Opening the panel again shows the saved character alone.
+		scene.Click("Press_Right", "Exit 2", "Main_Play");
+		Assert.False(Shown(menu.Selectable[4]));
+		Assert.Equal("SARAH_THE_FEMALE_LAWYER", menu.Player_Name_Text.text);
 	}
 
 	[Fact]
@@ -92,6 +96,9 @@ public class Menu_Tests
 		Assert.True(Shown(menu.Panels[2]));
 		Assert.True(Shown(menu.Models));
 		Assert.Equal(0.425f, menu.A_Bar.fillAmount);
+		Assert.False(Shown(menu.Selectable[3]));
+		Assert.Equal("MICHAEL_THE_CARGO_GUY", menu.Player_Name_Text.text);
+		Assert.False(menu.Purchase_Btn.interactable);
 		scene.Click("Exit 2");
 		Assert.True(Shown(menu.Panels[1]));
 		Assert.False(Shown(menu.Models));
@@ -101,6 +108,9 @@ public class Menu_Tests
 		scene.Click("Exit 0");
 		Assert.False(Shown(menu.Panels[0]));
 		Assert.True(Shown(menu.Panels[1]));
+		AdsManager.Instance = null;
+		scene.Click("Exit 1");
+		Assert.True(Shown(menu.Panels[0]));
 	}
 
 	[Fact]
