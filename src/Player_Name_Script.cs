@@ -32,8 +32,7 @@ public class Player_Name_Script : MonoBehaviour {
     {
         foreach (UnityEngine.UI.Text Child in Keywords)
         {
-            string GMM = Child.text.ToLower();
-            Child.text = GMM;
+            Child.text = Child.text.ToLower();
         }
     }
 
@@ -42,8 +41,7 @@ public class Player_Name_Script : MonoBehaviour {
     {
         foreach (UnityEngine.UI.Text Child in Keywords)
         {
-            string GMM = Child.text.ToUpper();
-            Child.text = GMM;
+            Child.text = Child.text.ToUpper();
         }
     }
 
