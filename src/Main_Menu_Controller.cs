@@ -161,14 +161,13 @@ public class Main_Menu_Controller : MonoBehaviour {
 	//Pop up
 	public void Open_Purchase_Panel(bool Option)
 	{
-		bool a = true;
 		Purchase_Panel.SetActive(true);
 		if (Option == false) 
 		{
 			Purchase_Panel_Title.text = "UNSUCCESSFUL!";
 			Purchase_Panel_Text.text = "PROGRESS INCOMPLETE,PURCHASING NEW PLAYER FAILED..";
 		} 
-		else if (Option == a) 
+		else if (Option == true) 
 		{
 			Purchase_Panel_Title.text = "CONGRADULATIONS!";
 			Purchase_Panel_Text.text = "PROGRESS COMPLETE,NEW PLAYER PURCHASED..";	
